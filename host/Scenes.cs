@@ -20,6 +20,7 @@ public static partial class Scenes
         SceneManager.register("Unity", unity);
         SceneManager.register("Logo", logo);
         SceneManager.register("Home", home);
+        SceneManager.register("Shop", shop);
     }
 
     static void unity()
@@ -57,6 +58,42 @@ public static partial class Scenes
         baby.sunglass = sprite(make("Baby Sunglasses", baby.gameObject), null);
     }
 
+    static void shop()
+    {
+        GameObject screen = make("Shop");
+        ShopManager shop = screen.AddComponent<ShopManager>();
+        Purchaser purchaser = screen.AddComponent<Purchaser>();
+        button("Back", null, screen.AddComponent<MenuManager>().loadHome);
+        shop.babyKeys = text("Keys");
+        shop.characterDisplay = image("Baby", "baby");
+        shop.costumes = hats;
+        shop.costumePrices = hatPrices;
+        shop.costumeDisplay = image("Hat", null);
+        shop.costumeDisplayText = text("HatName");
+        shop.colorDisplay = image("HatColor", "swatch");
+        button("NextHat", null, shop.nextCostume);
+        button("PrevHat", null, shop.prevCostume);
+        button("NextColor", null, shop.nextColor);
+        button("PrevColor", null, shop.prevColor);
+        button("SelectColor", null, shop.selectColor);
+        shop.purchaseButt = button("BuyHat", null, shop.purchaseOrEquipCostume).gameObject.AddComponent<Text>();
+        shop.sunglasses = sunglasses;
+        shop.sunglassPrices = sunglassPrices;
+        shop.sunglassDisplay = image("Sunglasses", null);
+        shop.sunglassDisplayText = text("SunglassesName");
+        shop.sunglassColorDisplay = image("SunglassColor", "swatch");
+        button("NextSunglasses", null, shop.nextSunglass);
+        button("PrevSunglasses", null, shop.prevSunglasses);
+        button("NextSunglassColor", null, shop.nextSunglassColor);
+        button("PrevSunglassColor", null, shop.prevSunglassColor);
+        shop.purchaseSunglassButtText = button("BuySunglasses", null, shop.purchaseOrEquipSunglasses).gameObject.AddComponent<Text>();
+        shop.watchAd = button("WatchAd", null, shop.ShowRewardedAd);
+        shop.buyShop = button("BuyShop", null, purchaser.BuyNonConsumable);
+        button("BuyKeys", null, purchaser.BuyConsumable);
+        button("Subscribe", null, purchaser.BuySubscription);
+        button("Restore", null, purchaser.RestorePurchases);
+    }
+
     static Sprite[] sprites(params string[] names)
     {
         Sprite[] list = new Sprite[names.Length];
@@ -91,13 +128,22 @@ public static partial class Scenes
         return button;
     }
 
+    static Image image(string name, string spriteName)
+    {
+        Image image = make(name).AddComponent<Image>();
+        if (spriteName != null)
+        {
+            image.sprite = sprites(spriteName)[0];
+        }
+        return image;
+    }
+
     static SpriteRenderer sprite(GameObject obj, string name)
     {
         SpriteRenderer renderer = obj.AddComponent<SpriteRenderer>();
         if (name != null)
         {
-            renderer.sprite = new Sprite();
-            renderer.sprite.name = name;
+            renderer.sprite = sprites(name)[0];
         }
         return renderer;
     }
