@@ -8,7 +8,6 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    static int loaded;
     static bool shown;
 
     public static void Main()
@@ -28,7 +27,6 @@ public static class Host
             Scenes.register();
         }
         Engine.loadScene(0);
-        loaded = Engine.frameCount;
         frame();
     }
 
@@ -67,7 +65,7 @@ public static class Host
             Console.WriteLine("commands: wait S, click, hold S, key K, tap NAME");
             return;
         }
-        if (loaded == Engine.frameCount)
+        if (Engine.loadedAt == Engine.frameCount)
         {
             frame();
         }
@@ -90,19 +88,14 @@ public static class Host
     // A scene is shown once its first frame has run.
     static void frame()
     {
-        int scene = SceneManager.current;
         Engine.frame();
         Input.mouseDown = false;
         Input.mouseHeld = false;
         Input.keysDown.Clear();
-        shown = loaded == Engine.frameCount - 1;
+        shown = Engine.loadedAt == Engine.frameCount - 1;
         if (shown)
         {
             show();
-        }
-        if (SceneManager.current != scene)
-        {
-            loaded = Engine.frameCount;
         }
     }
 
@@ -156,20 +149,17 @@ public static class Host
             {
                 buttons.Add(obj.name + (toggle.isOn ? " [on]" : " [off]"));
             }
-            if (SceneManager.current == Scenes.MAIN)
+            if (image != null && image.enabled && image.sprite != null)
             {
-                if (obj.name.EndsWith("(Clone)"))
-                {
-                    Console.WriteLine("  " + obj.name + " " + obj.tag + " " + obj.transform.position);
-                }
+                Console.WriteLine("  " + obj.name + ": " + image.sprite.name + " " + colourName(image.color));
             }
-            else if (renderer != null && renderer.sprite != null)
+            if (SceneManager.current != Scenes.MAIN && renderer != null && renderer.sprite != null)
             {
                 Console.WriteLine("  " + obj.name + ": " + renderer.sprite.name + " " + colourName(renderer.color));
             }
-            else if (image != null && image.sprite != null)
+            if (SceneManager.current == Scenes.MAIN && (obj.name.EndsWith("(Clone)") || obj.GetComponent<Scroller>() != null))
             {
-                Console.WriteLine("  " + obj.name + ": " + image.sprite.name + " " + colourName(image.color));
+                Console.WriteLine("  " + obj.name + " " + obj.tag + " " + obj.transform.position);
             }
         }
         if (SceneManager.current == Scenes.MAIN && Player.player != null)

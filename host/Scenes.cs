@@ -21,6 +21,7 @@ public static partial class Scenes
         SceneManager.register("Logo", logo);
         SceneManager.register("Home", home);
         SceneManager.register("Shop", shop);
+        SceneManager.register("main", main);
     }
 
     static void unity()

@@ -33,8 +33,8 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("mute"));
         Assert.Equal(0, AudioListener.volume);
         Assert.Contains("Mute [on]", Play.last(Play.restart("wait 6.5", "tap Options")));
-        Play.run("tap Mute", "wait 0.1");
-        Assert.Equal(1, AudioListener.volume);
+        Assert.DoesNotContain("sound:", Play.run("tap Close", "tap Play", "tap Play", "click"));
+        Assert.Equal(10, Player.player.rb.velocity.y);
     }
 
     [Fact]

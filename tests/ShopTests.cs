@@ -43,6 +43,10 @@ public class ShopTests
         output = Play.last(Play.run("tap Back"));
         Assert.Contains("Baby Hat: Beanie blue", output);
         Assert.Contains("Baby Sunglasses: Round Shades white", output);
+        Play.run("tap Play");
+        Assert.Equal("Beanie", Player.player.hat.sprite.name);
+        Assert.Equal(Color.blue, Player.player.hat.color);
+        Assert.Equal("Round Shades", Player.player.sunglass.sprite.name);
     }
 
     [Fact]

@@ -13,7 +13,7 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static bool loading;
         internal static int sceneToLoad = -1;
-        public static int frameCount;
+        public static int frameCount, loadedAt;
 
         // Calls Awake on the behaviours of an object and its children that are active and not yet awake.
         internal static void awaken(GameObject obj)
@@ -52,6 +52,7 @@ namespace UnityEngine
             coroutines.Clear();
             Physics2D.touching.Clear();
             sceneToLoad = -1;
+            loadedAt = frameCount;
             SceneManager.current = index;
             loading = true;
             SceneManager.builders[index]();
