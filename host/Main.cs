@@ -54,7 +54,7 @@ public static partial class Scenes
         button("Close", menu.WYDadLevel, menu.closeAdLevel);
 
         player();
-        game.phases = new GameObject[] { kitchen(prefabs), make("Outside"), make("Pool"), make("Sky"), make("Graveyard") };
+        game.phases = new GameObject[] { kitchen(prefabs), outside(prefabs), pool(prefabs), sky(prefabs), graveyard(prefabs) };
     }
 
     static void player()
@@ -85,8 +85,9 @@ public static partial class Scenes
     {
         GameObject phase = make("Kitchen");
         Kitchen kitchen = phase.AddComponent<Kitchen>();
-        kitchen.backgroundScroller = scroller("KitchenBackground", phase, 1, 18);
-        kitchen.groundScroller = scroller("KitchenGround", phase, 8, 2);
+        GameObject[] scenery = scrollers(phase);
+        kitchen.backgroundScroller = scenery[0];
+        kitchen.groundScroller = scenery[1];
         kitchen.spawnSpot = make("KitchenSpawn", phase, 10, -3.2f).transform;
         kitchen.obstacles = new GameObject[] { thing("Pot", prefabs, "obstacle", 0.6f, 0.6f), thing("Chair", prefabs, "obstacle", 0.6f, 0.6f) };
         kitchen.pickups = new GameObject[] { pickup("Cookie", prefabs, -25) };
@@ -94,6 +95,88 @@ public static partial class Scenes
         sprite(kitchen.explosion, "explosion");
         kitchen.explosion.AddComponent<Explosion>().explosion = sound(kitchen.explosion, "explosion");
         return phase;
+    }
+
+    static GameObject outside(GameObject prefabs)
+    {
+        GameObject phase = make("Outside");
+        Outside outside = phase.AddComponent<Outside>();
+        GameObject[] scenery = scrollers(phase);
+        outside.backgroundScroller = scenery[0];
+        outside.groundScroller = scenery[1];
+        outside.spawnSpot = make("OutsideSpawn", phase, 10, -3.2f).transform;
+        GameObject frog = thing("Frog", prefabs, "obstacle", 0.6f, 0.6f);
+        frog.AddComponent<Rigidbody2D>().gravityScale = 2;
+        frog.AddComponent<Animator>();
+        Jumper jumper = frog.AddComponent<Jumper>();
+        jumper.jumpHeight = 2;
+        jumper.ground = make("FrogFeet", frog, 0, -0.4f).transform;
+        jumper.jumpSound = sound(frog, "frog jump");
+        GameObject thrower = make("Thrower", prefabs);
+        thrower.tag = "obstacle";
+        sprite(thrower, "thrower");
+        box(thrower, 0.6f, 0.6f, true);
+        thrower.AddComponent<Animator>();
+        thrower.AddComponent<Thrower>().pill = pickup("Pill", prefabs, -25);
+        outside.obstacles = new GameObject[] { frog, thrower };
+        outside.pickups = new GameObject[] { pickup("Bottle", prefabs, -25) };
+        outside.waterSplash = make("Splash", prefabs);
+        sprite(outside.waterSplash, "splash");
+        return phase;
+    }
+
+    static GameObject pool(GameObject prefabs)
+    {
+        GameObject phase = make("Pool");
+        Pool pool = phase.AddComponent<Pool>();
+        scrollers(phase);
+        solid("PoolFloor", phase, -4);
+        pool.spawnSpot = make("PoolSpawn", phase, 10, -3.2f).transform;
+        pool.obstacles = new GameObject[] { thing("Duck", prefabs, "obstacle", 0.6f, 0.6f) };
+        pool.bubble = make("Bubble", prefabs);
+        sprite(pool.bubble, "bubble");
+        pool.bubble.AddComponent<MoveUpScreen>();
+        pool.grillScene = make("GrillScene", phase);
+        sprite(pool.grillScene, "grill");
+        pool.scream = sound(phase, "scream");
+        return phase;
+    }
+
+    static GameObject sky(GameObject prefabs)
+    {
+        GameObject phase = make("Sky");
+        Sky sky = phase.AddComponent<Sky>();
+        scrollers(phase);
+        sky.fireDad = make("FireDad", phase, 10, 0);
+        sprite(sky.fireDad, "fire dad");
+        sky.fireDad.AddComponent<Animator>();
+        sky.spawnSpot = make("FireDadHand", phase, 11, -2);
+        GameObject fireball = thing("Fireball", prefabs, "obstacle", 0.6f, 0.6f);
+        make("Flame", fireball).AddComponent<ContinuousRotate>();
+        sky.obstacles = new GameObject[] { fireball };
+        // One speed for every border piece, so that the border has no gaps.
+        sky.borderObj = thing("Border", prefabs, "obstacleBorder", 1.6f, 0.5f);
+        sky.borderObj.GetComponent<MoveAcrossScreen>().minSpeed = 10;
+        sky.borderObj.GetComponent<MoveAcrossScreen>().maxSpeed = 10;
+        sky.topSpawnSpot = make("TopSpawn", phase, 11, 4).transform;
+        sky.botSpawnSpot = make("BottomSpawn", phase, 11, -4).transform;
+        return phase;
+    }
+
+    static GameObject graveyard(GameObject prefabs)
+    {
+        GameObject phase = make("Graveyard");
+        Graveyard graveyard = phase.AddComponent<Graveyard>();
+        scrollers(phase);
+        graveyard.spawnSpot = make("GraveyardSpawn", phase, 10, -2.25f).transform;
+        graveyard.obstacles = new GameObject[] { thing("Tombstone", prefabs, "obstacle", 0.6f, 2.5f) };
+        return phase;
+    }
+
+    // The phase's background and ground.
+    static GameObject[] scrollers(GameObject phase)
+    {
+        return new GameObject[] { scroller(phase.name + "Background", phase, 1, 18), scroller(phase.name + "Ground", phase, 8, 2) };
     }
 
     // A prefab that moves left across the screen.
