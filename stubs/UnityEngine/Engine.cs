@@ -104,7 +104,7 @@ namespace UnityEngine
             }
             foreach (Coroutine coroutine in coroutines.ToArray())
             {
-                if (coroutine.owner.destroyed || !coroutines.Contains(coroutine))
+                if (coroutine.owner.destroyed)
                 {
                     coroutines.Remove(coroutine);
                 }
