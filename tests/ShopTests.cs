@@ -74,9 +74,9 @@ public class ShopTests
     {
         shop(0);
         Purchaser purchaser = Engine.objects.Find(obj => obj.name == "Shop").GetComponent<Purchaser>();
-        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product("consumable", ProductType.Consumable)));
+        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product("consumable")));
         Assert.Equal(10, PlayerPrefs.GetInt("babykeys"));
-        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product("nonconsumable.buyshop", ProductType.NonConsumable)));
+        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product("nonconsumable.buyshop")));
         Assert.Equal(1, PlayerPrefs.GetInt("BoughtShop"));
         string output = Play.last(Play.run("tap Back", "tap Shop", "tap PrevHat"));
         Assert.Contains("BuyHat: Equip", output);

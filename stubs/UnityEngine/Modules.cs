@@ -124,7 +124,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer
+        OSXPlayer, WindowsPlayer, IPhonePlayer, LinuxPlayer
     }
 
     public static class Application

@@ -18,12 +18,12 @@ namespace UnityEngine.Purchasing
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable, NoProductsAvailable, AppNotKnown
+        PurchasingUnavailable
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable, PaymentDeclined, UserCancelled, Unknown
+        PurchasingUnavailable
     }
 
     public interface IStoreListener
@@ -53,7 +53,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
     }
 
     public class Product
@@ -61,11 +60,10 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition = new ProductDefinition();
         public bool availableToPurchase = true;
 
-        public Product(string id, ProductType type)
+        public Product(string id)
         {
             definition.id = id;
             definition.storeSpecificId = id;
-            definition.type = type;
         }
     }
 
@@ -140,7 +138,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.all.Add(new Product(id, type));
+            products.all.Add(new Product(id));
             return this;
         }
 
