@@ -39,15 +39,10 @@ namespace UnityEngine
 
         public static void loadScene(int index)
         {
-            foreach (GameObject obj in objects)
+            foreach (GameObject obj in objects.ToArray())
             {
-                obj.destroyed = true;
-                foreach (Component component in obj.components)
-                {
-                    component.destroyed = true;
-                }
+                destroyTree(obj);
             }
-            objects.Clear();
             toDestroy.Clear();
             coroutines.Clear();
             Physics2D.touching.Clear();

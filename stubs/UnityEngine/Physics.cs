@@ -145,7 +145,7 @@ namespace UnityEngine
             }
             foreach (Collider2D solid in all)
             {
-                if (!solid.isTrigger && solid.GetComponent<Rigidbody2D>() == null && solid.live && own.overlaps(solid))
+                if (!solid.isTrigger && solid.GetComponent<Rigidbody2D>() == null && own.overlaps(solid))
                 {
                     Vector3 place = body.transform.position;
                     float reach = (own.size.y + solid.size.y) / 2;
