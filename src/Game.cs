@@ -96,7 +96,8 @@ public class Game : MonoBehaviour {
 
     void Update()
     {
-        if (Input.GetKeyDown("p"))
+        // Once the game has ended (lose screen or house ad) no pause screen is shown and p does nothing.
+        if (Input.GetKeyDown("p") && (!paused || pauseScreens[currentPhase].activeSelf))
         {
             pauseGame();
         }

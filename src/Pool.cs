@@ -33,7 +33,6 @@ public class Pool : MonoBehaviour {
             bubbleTimer += Time.deltaTime;
             if (bubbleTimer >= bubbleSpawn) {
                 Instantiate(bubble, new Vector2(Random.Range(-spawnSpot.position.x + 1, spawnSpot.position.x - 1), spawnSpot.position.y - 2), Quaternion.identity);
-                spawnTime = Random.Range(minSpawnTime, maxSpawnTime);
                 bubbleTimer = 0;
             }
         }
