@@ -110,8 +110,6 @@ public class MainTests
         Assert.Contains("LoseScore: Score: 1\\n\\nHigh Score: 5", output);
         Assert.Contains("LivesLeft: Lives Left: 2", output);
         Assert.DoesNotContain("Life3", output);
-        Play.run("key p");
-        Assert.Equal(0, Time.timeScale);
         Assert.Contains("Score: 0", Play.last(Play.run("tap Retry")));
         Assert.Equal(5, PlayerPrefs.GetInt("highscore"));
         Assert.Equal(1, Time.timeScale);

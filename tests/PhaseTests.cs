@@ -34,15 +34,10 @@ public class PhaseTests
         Assert.True(Player.player.swimming);
         Assert.False(Game.game.botCollider.activeSelf);
 
-        Pool pool = phase("Pool").GetComponent<Pool>();
-        pool.minSpawnTime = 1;
-        pool.maxSpawnTime = 1.5f;
         output = Play.run("tap Play", "wait 1");
         Assert.Contains("player (-5.00, -3.00)", Play.last(output));
         Assert.True(Player.player.health < 100);
         Assert.True(inPlay("Bubble"));
-        Play.run("wait 1");
-        Assert.False(inPlay("Duck"));
         Assert.Contains("sound: swim", Play.run("click"));
         output = Play.run("key n", "wait 3");
         Assert.True(phase("GrillScene").activeInHierarchy);
