@@ -27,9 +27,8 @@ public class Sky : MonoBehaviour
     {
         spawnDisplacement = Random.Range(-0.5f, 0.5f);
         spawnDisplacement2 = Random.Range(-0.5f, 0.5f);
-        // Border pieces spawn every 1/7.5 s (about 0.133 s, 7.5 per second); this uses the literal
-        // 7.5 rather than spawnTime.
-        spawnTimeInverse = 1f / 7.5f;
+        // Border pieces spawn every 1/spawnTime s (about 0.133 s, 7.5 per second by default).
+        spawnTimeInverse = 1f / spawnTime;
     }
 
     // Update is called once per frame
@@ -110,17 +109,17 @@ public class Sky : MonoBehaviour
         float lerpTime = 0f;
         // Color components run from 0 to 1, so 255 acts as full white here. Only the alpha visibly
         // changes, fading down to 0.65.
-        Color temp2 = new Color(255, 255, 255, 0.65f);
+        Color fadedColor = new Color(255, 255, 255, 0.65f);
         while (lerpTime < 3f)
         {
             lerpTime += Time.deltaTime;
             // The player must have at least six children with SpriteRenderers, or this throws.
-            Player.player.transform.GetChild(0).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, temp2, lerpTime / 3);
-            Player.player.transform.GetChild(1).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, temp2, lerpTime / 3);
-            Player.player.transform.GetChild(2).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, temp2, lerpTime / 3);
-            Player.player.transform.GetChild(3).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, temp2, lerpTime / 3);
-            Player.player.transform.GetChild(4).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, temp2, lerpTime / 3);
-            Player.player.transform.GetChild(5).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, temp2, lerpTime / 3);
+            Player.player.transform.GetChild(0).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, fadedColor, lerpTime / 3);
+            Player.player.transform.GetChild(1).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, fadedColor, lerpTime / 3);
+            Player.player.transform.GetChild(2).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, fadedColor, lerpTime / 3);
+            Player.player.transform.GetChild(3).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, fadedColor, lerpTime / 3);
+            Player.player.transform.GetChild(4).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, fadedColor, lerpTime / 3);
+            Player.player.transform.GetChild(5).GetComponent<SpriteRenderer>().color = Color.Lerp(Color.white, fadedColor, lerpTime / 3);
             yield return null;
         }
         // Physics and control are restored before nextPhase, so the next phase starts with a
