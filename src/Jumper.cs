@@ -20,8 +20,7 @@ public class Jumper : MonoBehaviour {
         anim = GetComponent<Animator>();       
         // The int overload excludes the maximum, so this yields 0 or 1, making walking a coin
         // flip.
-        float willW = Random.Range(0, 2);
-        if(willW > 0)
+        if(Random.Range(0, 2) > 0)
         {
             willWalk = true;
         }
